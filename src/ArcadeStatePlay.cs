@@ -1,10 +1,8 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
 
 
 namespace WindowsGame20110420
@@ -36,6 +34,7 @@ namespace WindowsGame20110420
             Program.game.Components.Add(Program.game.play);
 
             Program.game.Components.Add(new ComponentPlay2d());
+            Program.game.Components.Add(new ComponentMiniMap(Program.game));
             switch (level)
             {
                 // Level 3 adds PlayerRydzyk and no enemy generator; other levels get an

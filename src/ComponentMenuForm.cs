@@ -5,6 +5,7 @@ namespace WindowsGame20110420
     using Microsoft.Xna.Framework.Content;
     using Microsoft.Xna.Framework.Graphics;
     using Microsoft.Xna.Framework.Input;
+    using ButtonState = Microsoft.Xna.Framework.Input.ButtonState;
 
     /// <summary>
     /// Draws the buttons of a shown Windows form inside the game window and clicks them with the
@@ -66,9 +67,8 @@ namespace WindowsGame20110420
                 {
                     Rectangle rt = getButtonRect(b2);
                     {//button
-                        // Only the vertical bounds are tested, so a click anywhere across the
-                        // window's width in a button's band clicks it.
-                        if (rt.Top < currentMouseState.Y && currentMouseState.Y < rt.Top + rt.Height)
+                        if (rt.Top < currentMouseState.Y && currentMouseState.Y < rt.Bottom
+                            && rt.Left < currentMouseState.X && currentMouseState.X < rt.Right)
                             b2.PerformClick();
                     }
                 }

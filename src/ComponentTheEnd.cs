@@ -100,14 +100,12 @@ namespace WindowsGame20110420
                 spritebatch.DrawString(Program.game.font, str, new Vector2(game.GraphicsDevice.Viewport.Width - game.font.MeasureString(str).X-30, game.GraphicsDevice.Viewport.Height - 2*game.font.MeasureString(str).Y), unselected);
 
                 str = "No";
-                // Colour choice for this label follows do_continue exactly as written, so changing
-                // it also changes which label looks selected.
-                spritebatch.DrawString(Program.game.font, str, new Vector2(game.GraphicsDevice.Viewport.Width - game.font.MeasureString(str).X-30, game.GraphicsDevice.Viewport.Height - 1*game.font.MeasureString(str).Y), (this.do_continue)?selected:unselected);
+                spritebatch.DrawString(Program.game.font, str, new Vector2(game.GraphicsDevice.Viewport.Width - game.font.MeasureString(str).X-30, game.GraphicsDevice.Viewport.Height - 1*game.font.MeasureString(str).Y), (!this.do_continue)?selected:unselected);
 
                 str = "Yes";
                 // "Yes" is placed to the left of "No" by the width of "No " plus another 30 px
                 // gap.
-                spritebatch.DrawString(Program.game.font, str, new Vector2(game.GraphicsDevice.Viewport.Width - game.font.MeasureString(str).X - game.font.MeasureString("No ").X-60, game.GraphicsDevice.Viewport.Height - 1*game.font.MeasureString(str).Y), (!this.do_continue) ? selected : unselected);
+                spritebatch.DrawString(Program.game.font, str, new Vector2(game.GraphicsDevice.Viewport.Width - game.font.MeasureString(str).X - game.font.MeasureString("No ").X-60, game.GraphicsDevice.Viewport.Height - 1*game.font.MeasureString(str).Y), (this.do_continue) ? selected : unselected);
 
             }
             spritebatch.End();
