@@ -200,7 +200,7 @@ namespace Microsoft.Xna.Framework
 
     /// <summary>
     /// The game window: shows the back buffer scaled to its client area and hands its key and mouse
-    /// events to WindowInput in back-buffer pixels. Full screen is borderless and maximized.
+    /// events to WindowInput in back-buffer pixels. Full screen is borderless and covers the screen.
     /// </summary>
     class GameForm : Form
     {
@@ -215,7 +215,8 @@ namespace Microsoft.Xna.Framework
             if (fullScreen)
             {
                 FormBorderStyle = FormBorderStyle.None;
-                WindowState = FormWindowState.Maximized;
+                StartPosition = FormStartPosition.Manual;
+                Bounds = Screen.PrimaryScreen.Bounds;
             }
         }
 
