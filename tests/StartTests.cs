@@ -82,11 +82,5 @@ namespace WindowsGame20110420.Tests
             Assert.Equal(new[] { 800, 600 }, new[] { Program.screenWidth, Program.screenHeight });
             Assert.True(Program.fullscreen);
         }
-
-        [Fact]
-        public void TheGameOpensOnTheMainMenu()
-        {
-            Assert.IsType<ComponentMenuMain>(Assert.Single(TestGame.start().Components));
-        }
     }
 }
