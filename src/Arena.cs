@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Microsoft.Xna.Framework.Graphics;
 
@@ -122,7 +123,7 @@ namespace WindowsGame20110420
                 // An explicit z is applied after the wall height, so it overrides the 2.0 default.
                 if (0 < node.SelectNodes("z").Count)
                 {
-                    a.z = Single.Parse(node["z"].InnerText);
+                    a.z = Single.Parse(node["z"].InnerText, CultureInfo.InvariantCulture);
                 }
 
                 // The order of these checks matters: "texture" sets all six faces, then the
@@ -180,14 +181,14 @@ namespace WindowsGame20110420
 
                 if (0 < node.SelectNodes("textureHeight").Count)
                 {
-                    a.textureHeight = Single.Parse(node["textureHeight"].InnerText);
+                    a.textureHeight = Single.Parse(node["textureHeight"].InnerText, CultureInfo.InvariantCulture);
                 }
 
                 if (0 < node.SelectNodes("modelsRotZ").Count)
                 {
                     // modelsRotZ is given in degrees and stored in radians. For example, 90
                     // becomes pi/2.
-                    a.modelsRotZ = (float)Math.PI*Single.Parse(node["modelsRotZ"].InnerText)/180;
+                    a.modelsRotZ = (float)Math.PI*Single.Parse(node["modelsRotZ"].InnerText, CultureInfo.InvariantCulture)/180;
                 }
 
                 if (0 < node.SelectNodes("model").Count)
@@ -362,9 +363,9 @@ namespace WindowsGame20110420
             int x1 = (int)Math.Ceiling(a.X);
             int x2 = (int)Math.Floor(b.X);
 
-            // Strict <, so the x pass only runs when the segment covers at least two grid lines. A
-            // single crossing is left to the y pass.
-            if(x1 < x2)
+            // Runs for every whole x crossing, one included; a segment along a grid line crosses
+            // none and is left to the y pass.
+            if(x1 <= x2 && a.X < b.X)
             {
                 for (int x = x1; x <= x2; x++)
                 {
@@ -391,7 +392,7 @@ namespace WindowsGame20110420
             int y1 = (int)Math.Ceiling(a.Y);
             int y2 = (int)Math.Floor(b.Y);
 
-            if(y1 < y2)
+            if(y1 <= y2 && a.Y < b.Y)
             {
                 for (int y = y1; y <= y2; y++)
                 {

@@ -328,9 +328,8 @@ namespace WindowsGame20110420
                     indices0, 0, indices0.Length / 3);
             }
 
-            GraphicsDevice.BlendState = BlendState.Opaque;
-
-            // The depth state saved on entry is put back.
+            // The blend and depth states saved on entry are put back.
+            GraphicsDevice.BlendState = bs;
             GraphicsDevice.DepthStencilState = state;
         }
     }

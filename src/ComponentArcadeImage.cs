@@ -60,6 +60,7 @@ namespace WindowsGame20110420
             // pixels from the edge.
             batch.DrawString(g.font, constr, new Vector2(g.GraphicsDevice.Viewport.Width - g.font.MeasureString(constr).X - 10, g.font.MeasureString(constr).Y), Color.Gray);
             batch.End();
+            batch.Dispose();
             Common.restore3Dsupport();
             base.Draw(gameTime);
         }

@@ -105,6 +105,7 @@ namespace WindowsGame20110420
                 batch.DrawString(g.font, l, new Vector2(g.GraphicsDevice.Viewport.Width / 2 - g.font.MeasureString(l).X / 2, g.GraphicsDevice.Viewport.Height - (float)(100 * t) + off), Color.Gray);
             }
             batch.End();
+            batch.Dispose();
             
             // Undoes the SpriteBatch render-state changes for later 3D drawing.
             Common.restore3Dsupport();

@@ -46,6 +46,7 @@ namespace WindowsGame20110420
                 batch.Begin();
                 batch.Draw(Game.Content.Load<Texture2D>("dative"), rt, Color.Gray);
                 batch.End();
+                batch.Dispose();
                 // SpriteBatch changes blend, depth and sampler state; these are reset so 3D
                 // drawing that follows is unaffected.
                 Game.GraphicsDevice.BlendState = BlendState.Opaque;

@@ -91,6 +91,7 @@ namespace WindowsGame20110420
                 spriteBatch.Begin();
                 spriteBatch.Draw(Game.Content.Load<Texture2D>("dative"), cursor_rectangle, Color.Gray);
                 spriteBatch.End();
+                spriteBatch.Dispose();
                 // SpriteBatch changes blend, depth and sampler state; these lines set them back to
                 // the values 3D drawing expects.
                 Game.GraphicsDevice.BlendState = BlendState.Opaque;

@@ -92,6 +92,7 @@ namespace WindowsGame20110420
             
 
             spritebatch.End();
+            spritebatch.Dispose();
 
             Common.restore3Dsupport();
             base.Draw(gameTime);

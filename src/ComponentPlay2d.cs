@@ -62,6 +62,7 @@ namespace WindowsGame20110420
             spriteBatch.DrawString(game.font, "Score: " + play.playerOne.score, new Vector2(10, 10 + game.font.MeasureString("Score").Y), Color.Red);
 
             spriteBatch.End();
+            spriteBatch.Dispose();
 
             Common.restore3Dsupport();
             base.Draw(gameTime);

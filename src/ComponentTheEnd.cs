@@ -26,22 +26,6 @@ namespace WindowsGame20110420
         }
 
         /// <summary>
-        /// Any frame with Space or Enter held returns to the main menu. This runs alongside the
-        /// edge-triggered OnKeyDown handling.
-        /// </summary>
-        public override void Update(GameTime gameTime)
-        {
-            KeyboardState ks = Keyboard.GetState();
-
-            if (ks.IsKeyDown(Keys.Space) || ks.IsKeyDown(Keys.Enter))
-            {
-                Program.game.startMainMenu();
-            }
-
-            base.Update(gameTime);
-        }
-
-        /// <summary>
         /// Only fires on a fresh press, because the base class compares against the previous
         /// frame's keys. Left selects continue and Right selects quit.
         /// </summary>
@@ -109,6 +93,7 @@ namespace WindowsGame20110420
 
             }
             spritebatch.End();
+            spritebatch.Dispose();
 
             base.Draw(gameTime);
         }

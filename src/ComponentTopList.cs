@@ -85,8 +85,10 @@ namespace WindowsGame20110420
                 spriteBatch.DrawString(Program.game.font, txt, new Vector2(game.GraphicsDevice.Viewport.Width - game.font.MeasureString(txt).X - 10, yPos), color);
                 i++;
             }
+            reader.Dispose();
 
             spriteBatch.End();
+            spriteBatch.Dispose();
             // Called after SpriteBatch.End because the sprite batch changes device state that 3D
             // drawing relies on.
             Common.restore3Dsupport();

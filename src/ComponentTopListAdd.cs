@@ -52,8 +52,9 @@ namespace WindowsGame20110420
                 && false == keyPrevState.IsKeyDown(Keys.Enter))
             {
                 // Single quotes in the name and the date text are doubled so each stays one SQL
-                // string literal. The date is stored as culture-formatted display text.
-                Db.I.exec("INSERT INTO records ( username, score, a_time, area_id ) VALUES ('" + username.Replace("'", "''") + "', '" + score + "', '" + DateTime.Now.ToString().Replace("'", "''") + "', '" + area_id.ToString() + "' )");
+                // string literal. The date is stored in the invariant culture, which the top list
+                // reads it back with.
+                Db.I.exec("INSERT INTO records ( username, score, a_time, area_id ) VALUES ('" + username.Replace("'", "''") + "', '" + score + "', '" + DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture).Replace("'", "''") + "', '" + area_id.ToString() + "' )").Dispose();
                 // lastUsername is only updated when a score is saved.
                 lastUsername = username;
                 // Clearing the components also removes this screen, so only the new screen runs
@@ -178,6 +179,11 @@ namespace WindowsGame20110420
             {
                 username += "U";
             }
+            else if (keyCurrState.IsKeyDown(Keys.V)
+                && false == keyPrevState.IsKeyDown(Keys.V))
+            {
+                username += "V";
+            }
             else if (keyCurrState.IsKeyDown(Keys.W)
                 && false == keyPrevState.IsKeyDown(Keys.W))
             {
@@ -234,6 +240,7 @@ namespace WindowsGame20110420
             mSpriteBatch.DrawString(Program.game.font, text, new Vector2(10, 120), Color.Gray);
 
             mSpriteBatch.End();
+            mSpriteBatch.Dispose();
 
             //restore 3D support
             Common.restore3Dsupport();

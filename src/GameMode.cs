@@ -94,6 +94,7 @@ namespace WindowsGame20110420
                     Color.Black);
 
                 spritebatch.End();
+                spritebatch.Dispose();
             }
             
             // SpriteBatch changes device state, and this restores it so the 3D scene draws

@@ -71,7 +71,10 @@ namespace WindowsGame20110420.Tests
             Game1 game = arcade();
             ComponentPlay first = game.play;
             first.playerOne.life = 0;
+            // Enter held since play does not choose on the end screen.
+            WindowInput.KeyDown(Keys.Enter);
             frames(65);
+            WindowInput.KeyUp(Keys.Enter);
             Assert.Equal("You Die", field(screen<ComponentTheEnd>(), "why"));
 
             // The chosen label is dark red, the other black.

@@ -45,12 +45,16 @@ namespace WindowsGame20110420.Tests
         [Fact]
         public void AWallBlocksTheWayAndOpenFloorDoesNot()
         {
-            Arena arena = read("<Block><x>0</x><y>2</y><wall/></Block>");
+            Arena arena = read("<Block><x>0</x><y>2</y><wall/></Block><Block><x>5</x><y>0</y><wall/></Block>");
             Assert.True(arena.is_clear_way_between(new Vector3(0.5f, 0.5f, 0), new Vector3(3.5f, 4.5f, 0)));
             Assert.True(arena.is_clear_way_between(new Vector3(-2.5f, 0.5f, 0), new Vector3(3.5f, 0.7f, 0)));
             Assert.False(arena.is_clear_way_between(new Vector3(0.5f, 0.5f, 0), new Vector3(0.5f, 4.5f, 0)));
             Assert.False(arena.is_clear_way_between(new Vector3(0.6f, 4.5f, 0), new Vector3(0.4f, -1.5f, 0)));
             Assert.False(arena.is_clear_way_between(new Vector3(-3.5f, 2.5f, 0), new Vector3(3.5f, 2.5f, 0)));
+            // One x and one y crossing, through the wall between the ends' blocks.
+            Assert.False(arena.is_clear_way_between(new Vector3(1.8f, 2.5f, 0), new Vector3(0.5f, 1.8f, 0)));
+            // Along the grid line x = 5, above the wall at (5, 0).
+            Assert.True(arena.is_clear_way_between(new Vector3(5, 2.5f, 0), new Vector3(5, 3.5f, 0)));
         }
 
         [Fact]

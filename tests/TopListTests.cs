@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -36,19 +37,29 @@ namespace WindowsGame20110420.Tests
         [Fact]
         public void EnterSavesTheTypedNickAndTheTopListShowsIt()
         {
-            string last = (string)field(scoreEntry(7), "lastUsername");
-            press(Keys.A, Keys.B, Keys.Back, Keys.C, Keys.Enter);
-            screen<ComponentTopList>();
-            frames(1);
-            Assert.True(row(0));
-            Assert.False(row(1));
+            // Under a culture whose dates the invariant culture reads otherwise, or not at all.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                string last = (string)field(scoreEntry(7), "lastUsername");
+                press(Keys.A, Keys.B, Keys.Back, Keys.C, Keys.Enter);
+                screen<ComponentTopList>();
+                frames(1);
+                Assert.True(row(0));
+                Assert.False(row(1));
 
-            Dictionary<string, string> record = Assert.Single(Db.I.getAll("SELECT * FROM records"));
-            Assert.Equal(last + "AC", record["username"]);
-            Assert.Equal("7", record["score"]);
-            Assert.Equal(Db.arcadeAreaId.ToString(), record["area_id"]);
-            Assert.True((DateTime.Now - DateTime.Parse(record["a_time"])).TotalMinutes < 1);
-            Assert.Equal(last + "AC", field(scoreEntry(0), "username"));
+                Dictionary<string, string> record = Assert.Single(Db.I.getAll("SELECT * FROM records"));
+                Assert.Equal(last + "AC", record["username"]);
+                Assert.Equal("7", record["score"]);
+                Assert.Equal(Db.arcadeAreaId.ToString(), record["area_id"]);
+                Assert.True((DateTime.Now - DateTime.Parse(record["a_time"], CultureInfo.InvariantCulture)).TotalMinutes < 1);
+                Assert.Equal(last + "AC", field(scoreEntry(0), "username"));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

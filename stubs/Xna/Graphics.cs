@@ -51,7 +51,11 @@ namespace Microsoft.Xna.Framework.Graphics
         }
     }
 
-    public class SpriteBatch
+    /// <summary>
+    /// Draws with the device's own Graphics and holds nothing of its own, so Dispose has nothing to
+    /// release.
+    /// </summary>
+    public class SpriteBatch : System.IDisposable
     {
         GraphicsDevice device;
 
@@ -65,6 +69,10 @@ namespace Microsoft.Xna.Framework.Graphics
         }
 
         public void End()
+        {
+        }
+
+        public void Dispose()
         {
         }
 
