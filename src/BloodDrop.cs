@@ -264,12 +264,12 @@ namespace WindowsGame20110420
         private void drawDropWay(Matrix world)
         {
 
-            float _v20 = 0;
-            float _v21 = -1;
-            float _v22 = 0;
-            float _v23 = 1;
-            float _v24 = 0;
-            float _v25 = 0.9f;
+            float xBottom = 0;
+            float yLeft = -1;
+            float xTop = 0;
+            float yRight = 1;
+            float zBottom = 0;
+            float zTop = 0.9f;
 
             DepthStencilState state = GraphicsDevice.DepthStencilState;
             DepthStencilState ds = new DepthStencilState();
@@ -285,34 +285,34 @@ namespace WindowsGame20110420
             basicEffect.Projection = Program.game.play.projectionMatrix;
 
             int v = 0;
-            var vertices0 = new VertexPositionNormalTexture[4];
-            var indices0 = new int[6];
+            var vertices = new VertexPositionNormalTexture[4];
+            var indices = new int[6];
             var normalVector = new Vector3(1, 0, 0);
             uint id = 0;
 
-            vertices0[v].Position = new Vector3(_v20, _v21, _v24);
-            vertices0[v].Normal = normalVector;
-            vertices0[v].TextureCoordinate = new Vector2(1f, 1f);
-            indices0[id++] = v; v++;
+            vertices[v].Position = new Vector3(xBottom, yLeft, zBottom);
+            vertices[v].Normal = normalVector;
+            vertices[v].TextureCoordinate = new Vector2(1f, 1f);
+            indices[id++] = v; v++;
 
-            vertices0[v].Position = new Vector3(_v20, _v23, _v24);
-            vertices0[v].Normal = normalVector;
-            vertices0[v].TextureCoordinate = new Vector2(0f, 1f);
-            indices0[id++] = v; v++;
+            vertices[v].Position = new Vector3(xBottom, yRight, zBottom);
+            vertices[v].Normal = normalVector;
+            vertices[v].TextureCoordinate = new Vector2(0f, 1f);
+            indices[id++] = v; v++;
 
-            vertices0[v].Position = new Vector3(_v22, _v21, _v25);
-            vertices0[v].Normal = normalVector;
-            vertices0[v].TextureCoordinate = new Vector2(1f, 0.01f);
-            indices0[id++] = v; v++;
+            vertices[v].Position = new Vector3(xTop, yLeft, zTop);
+            vertices[v].Normal = normalVector;
+            vertices[v].TextureCoordinate = new Vector2(1f, 0.01f);
+            indices[id++] = v; v++;
 
-            vertices0[v].Position = new Vector3(_v22, _v23, _v25);
-            vertices0[v].Normal = normalVector;
-            vertices0[v].TextureCoordinate = new Vector2(0f, 0.01f);
+            vertices[v].Position = new Vector3(xTop, yRight, zTop);
+            vertices[v].Normal = normalVector;
+            vertices[v].TextureCoordinate = new Vector2(0f, 0.01f);
             // The second triangle reuses the previous two vertices, giving indices 0,1,2 and
             // 3,2,1.
-            indices0[id++] = v; 
-            indices0[id++] = v - 1;
-            indices0[id++] = v - 2;
+            indices[id++] = v; 
+            indices[id++] = v - 1;
+            indices[id++] = v - 2;
             v++;
 
             var bs = GraphicsDevice.BlendState;
@@ -324,8 +324,8 @@ namespace WindowsGame20110420
 
                 GraphicsDevice.DrawUserIndexedPrimitives(
                     PrimitiveType.TriangleList,
-                    vertices0, 0, vertices0.Length,
-                    indices0, 0, indices0.Length / 3);
+                    vertices, 0, vertices.Length,
+                    indices, 0, indices.Length / 3);
             }
 
             // The blend and depth states saved on entry are put back.

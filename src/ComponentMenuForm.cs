@@ -16,9 +16,9 @@ namespace WindowsGame20110420
         Form form;
         private MouseState lastMouseState = Mouse.GetState();
 
-        public ComponentMenuForm(Game game, Form fform) : base(game)
+        public ComponentMenuForm(Game game, Form form) : base(game)
         {
-            form = fform;
+            this.form = form;
             form.Show();
         }
 
@@ -30,12 +30,12 @@ namespace WindowsGame20110420
 
             // Each control is cast to Button, so the form must contain nothing but buttons or this
             // loop throws.
-            foreach (Button b2 in form.Controls)
+            foreach (Button button in form.Controls)
             {
-                Rectangle rt = getButtonRect(b2);
+                Rectangle rt = getButtonRect(button);
                 batch.Begin();
                 batch.Draw(Game.Content.Load<Texture2D>("white"), rt, Color.Gray);
-                batch.DrawString(font, b2.Text, new Vector2(rt.X + rt.Width / 2 - font.MeasureString(b2.Text).X / 2, rt.Y), Color.Black);
+                batch.DrawString(font, button.Text, new Vector2(rt.X + rt.Width / 2 - font.MeasureString(button.Text).X / 2, rt.Y), Color.Black);
                 batch.End();
             }
             {//mouse
@@ -64,13 +64,13 @@ namespace WindowsGame20110420
             if (currentMouseState.LeftButton == ButtonState.Pressed &&
                 lastMouseState.LeftButton == ButtonState.Released)
             {
-                foreach (Button b2 in form.Controls)
+                foreach (Button button in form.Controls)
                 {
-                    Rectangle rt = getButtonRect(b2);
+                    Rectangle rt = getButtonRect(button);
                     {//button
                         if (rt.Top < currentMouseState.Y && currentMouseState.Y < rt.Bottom
                             && rt.Left < currentMouseState.X && currentMouseState.X < rt.Right)
-                            b2.PerformClick();
+                            button.PerformClick();
                     }
                 }
             }

@@ -85,9 +85,9 @@ namespace WindowsGame20110420
             //tut легаси
             #region mouse
             {
-                int dative_size = 50;
+                int cursor_size = 50;
                 // The cursor picture is centred on the last mouse position, 50 by 50 pixels.
-                Rectangle cursor_rectangle = new Rectangle(lastMouseState.X - dative_size / 2, lastMouseState.Y - dative_size / 2, dative_size, dative_size);
+                Rectangle cursor_rectangle = new Rectangle(lastMouseState.X - cursor_size / 2, lastMouseState.Y - cursor_size / 2, cursor_size, cursor_size);
                 spriteBatch.Begin();
                 spriteBatch.Draw(Game.Content.Load<Texture2D>("dative"), cursor_rectangle, Color.Gray);
                 spriteBatch.End();

@@ -28,7 +28,7 @@ namespace WindowsGame20110420
         public List<Gift> gifts = new List<Gift>();
         public Arena arena;
 
-        Texture2D textureDative, textureDative2, textureHandGun, textureHandGunFire, textureHited;
+        Texture2D textureCrosshair, textureCrosshairOnTarget, textureHandGun, textureHandGunFire, textureHited;
         public double lastShotTime;
 
         /// <summary>
@@ -80,8 +80,8 @@ namespace WindowsGame20110420
 
             textureHandGun = Program.game.Content.Load<Texture2D>("handGun");
             textureHandGunFire = Program.game.Content.Load<Texture2D>("handGunFire");
-            textureDative = Program.game.Content.Load<Texture2D>("dative");
-            textureDative2 = Program.game.Content.Load<Texture2D>("dativeG");
+            textureCrosshair = Program.game.Content.Load<Texture2D>("dative");
+            textureCrosshairOnTarget = Program.game.Content.Load<Texture2D>("dativeG");
             textureHited = Program.game.Content.Load<Texture2D>("hited");
 
             this.giftModel = Program.game.Content.Load<Model>("gift");

@@ -9,7 +9,7 @@ namespace WindowsGame20110420
     /// </summary>
     class ComponentPlay2d : DrawableGameComponent
     {
-        Texture2D textureDative, textureDative2, textureHandGun, textureHandGunFire, textureHited;
+        Texture2D textureCrosshair, textureCrosshairOnTarget, textureHandGun, textureHandGunFire, textureHited;
 
         /// <summary>
         /// Milliseconds the gun fire and the hit flash stay on screen.
@@ -26,8 +26,8 @@ namespace WindowsGame20110420
         {
             textureHandGun = Game.Content.Load<Texture2D>("handGun");
             textureHandGunFire = Game.Content.Load<Texture2D>("handGunFire");
-            textureDative = Game.Content.Load<Texture2D>("dative");
-            textureDative2 = Game.Content.Load<Texture2D>("dativeG");
+            textureCrosshair = Game.Content.Load<Texture2D>("dative");
+            textureCrosshairOnTarget = Game.Content.Load<Texture2D>("dativeG");
             textureHited = Game.Content.Load<Texture2D>("hited");
             base.LoadContent();
         }
@@ -43,9 +43,9 @@ namespace WindowsGame20110420
             spriteBatch.Begin();
 
             // The crosshair turns to dativeG while a living player stands in the line of fire.
-            int dative_size = 50;
-            spriteBatch.Draw(play.getPlayerShotedBy(play.playerOne) != null ? textureDative2 : textureDative,
-                new Rectangle(viewport.Width / 2 - dative_size / 2, viewport.Height / 2 - dative_size / 2, dative_size, dative_size),
+            int crosshair_size = 50;
+            spriteBatch.Draw(play.getPlayerShotedBy(play.playerOne) != null ? textureCrosshairOnTarget : textureCrosshair,
+                new Rectangle(viewport.Width / 2 - crosshair_size / 2, viewport.Height / 2 - crosshair_size / 2, crosshair_size, crosshair_size),
                 Color.White);
 
             // The gun fills the lower third from the centre rightward; it shows its fire just after a shot.

@@ -40,7 +40,7 @@ namespace WindowsGame20110420
             this.Start.TabIndex = 0;
             this.Start.Text = "Start";
             this.Start.UseVisualStyleBackColor = true;
-            this.Start.Click += new System.EventHandler(this.button1_Click);
+            this.Start.Click += new System.EventHandler(this.Start_Click);
             // 
             // buttonExit
             // 

@@ -12,7 +12,7 @@ namespace WindowsGame20110420
             InitializeComponent();
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void Start_Click(object sender, EventArgs e)
         {
             // do_run is only set here, so closing the dialog any other way leaves it false.
             do_run = true;

@@ -19,7 +19,7 @@ namespace WindowsGame20110420
         /// <summary>
         /// Seconds left before switching to the end screen: 3 after a win and 1 after a loss.
         /// </summary>
-        double fakeGameTime = 0;
+        double timeToEndScreen = 0;
 
         public GameMode(Game1 game)
             : base(game)
@@ -34,9 +34,9 @@ namespace WindowsGame20110420
             // result.
             if (this.endGame) 
             {
-                if (0 < this.fakeGameTime)
+                if (0 < this.timeToEndScreen)
                 {
-                    this.fakeGameTime -= gameTime.ElapsedGameTime.TotalSeconds;
+                    this.timeToEndScreen -= gameTime.ElapsedGameTime.TotalSeconds;
                 }
                 else
                 {
@@ -114,7 +114,7 @@ namespace WindowsGame20110420
             {
                 endGame = true;
                 win = true;
-                fakeGameTime = 3.0;
+                timeToEndScreen = 3.0;
             }
         }
 
@@ -124,7 +124,7 @@ namespace WindowsGame20110420
             {
                 endGame = true;
                 win = false;
-                fakeGameTime = 1.0;
+                timeToEndScreen = 1.0;
                 whyLost = why;
             }
         }
