@@ -36,14 +36,13 @@ namespace WindowsGame20110420
             loc.Z = (float)(p.z - r + Common.random.NextDouble() * r * 2 );
 
 
-            Player v = killer;
-            double dd = Math.Sqrt(Math.Pow(p.x - v.x, 2) + Math.Pow(p.y - v.y, 2));
+            double dd = Math.Sqrt(Math.Pow(p.x - killer.x, 2) + Math.Pow(p.y - killer.y, 2));
             // m turns the horizontal offset into a unit direction times a random speed of up to
             // 0.02 per update. For example, a killer 2 units away on X with a random value of 0.5
             // gives m = 0.005 and velocity.X = 0.01.
             float m = (float)(Common.random.NextDouble() * 0.02 / dd);
-            velocity.X = (float)((p.x - v.x) * m);
-            velocity.Y = (float)((p.y - v.y) * m);
+            velocity.X = (p.x - killer.x) * m;
+            velocity.Y = (p.y - killer.y) * m;
             // The vertical start speed lies between -0.01 and +0.02, so some drops rise before
             // falling.
             velocity.Z = (float)(-0.01 + Common.random.NextDouble() * 0.03);
@@ -85,7 +84,7 @@ namespace WindowsGame20110420
 
                 // t counts seconds since landing. Draw widens and flattens the splash by it, and
                 // the drop goes away after 4 s.
-                t += gameTime.ElapsedGameTime.TotalSeconds / 1;
+                t += gameTime.ElapsedGameTime.TotalSeconds;
                 if (t > 4)
                 {
                     this.Enabled = false;
@@ -200,7 +199,7 @@ namespace WindowsGame20110420
                             // Floor splash after t seconds: XY is scaled by 1+t and Z by 1/(1+t).
                             // At t = 1 it is twice as wide and half as high; at 4 s it is 5× wide
                             // and 0.2 high.
-                            float s = (float)(1d * (1.0 + t));
+                            float s = (float)(1.0 + t);
                             float h = (float)(1 / (1.0 + t));
                             basic.World = Matrix.CreateScale(s, s, h) * basic.World;
                         }

@@ -83,9 +83,7 @@ namespace WindowsGame20110420
             // Centres the form horizontally: an 800-wide viewport and a 300-wide form give x =
             // 250.
             x = x / 2 - form.Width / 2;
-            int y = 0;
-
-            return new Rectangle() { X = x + b.Left, Y = y + b.Top, Width = b.Width, Height = b.Height };
+            return new Rectangle() { X = x + b.Left, Y = b.Top, Width = b.Width, Height = b.Height };
         }
     }
 }

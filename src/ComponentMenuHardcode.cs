@@ -8,7 +8,6 @@ using Microsoft.Xna.Framework.Graphics;
 
 
 using Microsoft.Xna.Framework.Input;
-using ComponentPlay = WindowsGame20110420.ComponentPlay;
 
 namespace WindowsGame20110420
 {

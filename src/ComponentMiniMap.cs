@@ -109,7 +109,7 @@ namespace WindowsGame20110420
         /// </summary>
         private Vector2 realXY2mapXY(float x, float y)
         {
-            return new Vector2(110 + x*10.0f,    ((float)(this.Game.GraphicsDevice.ScissorRectangle.Height-110) - y*10.0f));
+            return new Vector2(110 + x*10.0f, this.Game.GraphicsDevice.ScissorRectangle.Height-110 - y*10.0f);
         }       
     }
 }

@@ -65,7 +65,7 @@ namespace WindowsGame20110420
             Viewport viewport = Program.game.GraphicsDevice.Viewport;
             // The cursor is centred and that state is kept as the reference; mouse look is
             // measured as the offset from this point each frame.
-            Microsoft.Xna.Framework.Input.Mouse.SetPosition(viewport.Width / 2, Program.game.GraphicsDevice.Viewport.Height / 2);
+            Microsoft.Xna.Framework.Input.Mouse.SetPosition(viewport.Width / 2, viewport.Height / 2);
             lastMouseState = originalMouseState = Microsoft.Xna.Framework.Input.Mouse.GetState();
         }
         protected override void LoadContent()
@@ -91,8 +91,7 @@ namespace WindowsGame20110420
             // owner.
             foreach (Vector3 giftLocation in this.arena.getGiftStartLocations())
             {
-                Gift gift;
-                gift = new Gift();
+                Gift gift = new Gift();
                 gift.position = giftLocation;
                 this.gifts.Add(gift);
             }
@@ -160,7 +159,7 @@ namespace WindowsGame20110420
                 players[0].lz -= 0.01f * yDifference;
 
                 Viewport viewport = Program.game.GraphicsDevice.Viewport;
-                Microsoft.Xna.Framework.Input.Mouse.SetPosition(viewport.Width / 2, Program.game.GraphicsDevice.Viewport.Height / 2);
+                Microsoft.Xna.Framework.Input.Mouse.SetPosition(viewport.Width / 2, viewport.Height / 2);
             }
             // A shot fires only on the frame the left button goes from released to pressed, so
             // holding the button fires once.
@@ -285,7 +284,6 @@ namespace WindowsGame20110420
             rasterizerState.FillMode = FillMode.Solid;
             Program.game.GraphicsDevice.RasterizerState = rasterizerState;
 
-            worldMatrix = Matrix.Identity;
             // Translating by the negative player position and then turning by xy and -lz moves the
             // world in front of a still camera; the order matters because matrices multiply left
             // to right.
@@ -311,8 +309,7 @@ namespace WindowsGame20110420
                 for (int by = arena.minY(); by <= arena.maxY(); by++)
                 {
                     ArenaBlock block = arena.getBlock(bx, by);
-                    float currentFloorHeight = 0;
-                    currentFloorHeight = arena.getFloorHeight(bx, by);
+                    float currentFloorHeight = arena.getFloorHeight(bx, by);
 
                     // Each cell is drawn as up to six quads that share one four-vertex buffer and
                     // the index order 0,1,2 and 3,2,1. Each case below changes the floor quad into
@@ -525,10 +522,9 @@ namespace WindowsGame20110420
                 // the sinking code for life == 0 below never runs here.
                 if (player != this.players[0] && player.life > 0)
                 {
-                    TimeSpan deadtime = gameTime.TotalGameTime;
                     // t is the seconds since dietime. The model sinks up to 0.45 over one second
                     // and is squashed to 0.1 of its height over 0.9 seconds.
-                    float t = (float)(deadtime.TotalMilliseconds - player.dietime) * 0.001f;
+                    float t = (float)(gameTime.TotalGameTime.TotalMilliseconds - player.dietime) * 0.001f;
                     if ((player.life > 0) || (t < 2))
                     {
                         foreach (ModelMesh mesh in player.getModel().Meshes)
@@ -579,8 +575,7 @@ namespace WindowsGame20110420
                                     * Matrix.CreateRotationZ(-player.xy)
                                     * Matrix.CreateTranslation(new Vector3(player.x, player.y, player.z - 0.5f))
                                     * worldMatrix;
-                                TimeSpan deadtime = gameTime.TotalGameTime;
-                                float t = (float)(deadtime.TotalMilliseconds - player.dietime) * 0.001f;
+                                float t = (float)(gameTime.TotalGameTime.TotalMilliseconds - player.dietime) * 0.001f;
                                 // The pool widens by t while it flattens by 1/(1+t): after 2
                                 // seconds it is 2.1 wide and 1/3 high, and the 0.5 scale below
                                 // halves all of that.
@@ -602,8 +597,7 @@ namespace WindowsGame20110420
                                     * Matrix.CreateRotationZ(-player.xy)
                                     * Matrix.CreateTranslation(new Vector3(player.x, player.y, player.z - 0.5f))
                                     * worldMatrix;
-                                TimeSpan deadtime = gameTime.TotalGameTime;
-                                float t = (float)(deadtime.TotalMilliseconds - player.dietime) * 0.001f;
+                                float t = (float)(gameTime.TotalGameTime.TotalMilliseconds - player.dietime) * 0.001f;
                                 // Outside a blood-bath arena the pool grows with the square root
                                 // of time, so it slows: at 4 seconds the width factor is 2.1
                                 // instead of 4.1.

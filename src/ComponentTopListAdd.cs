@@ -60,7 +60,7 @@ namespace WindowsGame20110420
                 // Clearing the components also removes this screen, so only the new screen runs
                 // from then on.
                 this.Game.Components.Clear();
-                this.Game.Components.Add(new ComponentTopList((Game1)this.Game));
+                this.Game.Components.Add(new ComponentTopList(self));
             }else if(keyCurrState.IsKeyDown(Keys.Escape)
                 && false == keyPrevState.IsKeyDown(Keys.Escape))
             {

@@ -67,11 +67,11 @@ namespace WindowsGame20110420
             }
             
 
-            x += (float)go * (float)speed * (float)Math.Sin((double)xy);
-            y += (float)go * (float)speed * (float)Math.Cos((double)xy);
+            x += go * speed * (float)Math.Sin(xy);
+            y += go * speed * (float)Math.Cos(xy);
 
-            x += (float)goTurn * (float)speed * (float)Math.Cos((double)xy);
-            y -= (float)goTurn * (float)speed * (float)Math.Sin((double)xy);
+            x += goTurn * speed * (float)Math.Cos(xy);
+            y -= goTurn * speed * (float)Math.Sin(xy);
 
             if(lz < 0)
             {
@@ -80,7 +80,7 @@ namespace WindowsGame20110420
 
             if(Math.PI < lz)
             {
-                lz = 3.1415927f;
+                lz = MathHelper.Pi;
             }
         }
 
