@@ -53,12 +53,12 @@ namespace WindowsGame20110420
             r.Width = r.Height;
             batch.Draw(tex, r, Color.White);
             batch.DrawString(g.font, str, new Vector2(g.GraphicsDevice.Viewport.Width / 2 - g.font.MeasureString(str).X / 2, g.GraphicsDevice.Viewport.Height - 30), Color.Gray);
-            string constr = "Press Space";
-            batch.DrawString(g.font, constr, new Vector2(g.GraphicsDevice.Viewport.Width - g.font.MeasureString(constr).X - 10, 0), Color.Gray);
-            constr = "to continue";
+            string hint = "Press Space";
+            batch.DrawString(g.font, hint, new Vector2(g.GraphicsDevice.Viewport.Width - g.font.MeasureString(hint).X - 10, 0), Color.Gray);
+            hint = "to continue";
             // The second hint line sits one font line below the first, both right-aligned 10
             // pixels from the edge.
-            batch.DrawString(g.font, constr, new Vector2(g.GraphicsDevice.Viewport.Width - g.font.MeasureString(constr).X - 10, g.font.MeasureString(constr).Y), Color.Gray);
+            batch.DrawString(g.font, hint, new Vector2(g.GraphicsDevice.Viewport.Width - g.font.MeasureString(hint).X - 10, g.font.MeasureString(hint).Y), Color.Gray);
             batch.End();
             batch.Dispose();
             Common.restore3Dsupport();

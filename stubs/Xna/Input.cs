@@ -17,11 +17,6 @@ namespace Microsoft.Xna.Framework.Input
 
     public enum ButtonState { Released, Pressed }
 
-    /// <summary>
-    /// Game pad buttons; the game only names the type.
-    /// </summary>
-    public enum Buttons { }
-
     public struct KeyboardState
     {
         Keys[] pressed;
